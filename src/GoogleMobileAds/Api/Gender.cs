@@ -1,0 +1,15 @@
+using GoogleMobileAds.Common;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Unknown is the first member, so it is the default value.
+    /// </summary>
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}
