@@ -18,7 +18,8 @@ namespace UnityEngine
         public static Action<int> buildScene;
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static readonly List<string> log = new List<string>();
-        public static bool quit, building;
+        public static bool quit;
+        internal static bool building;
         internal static double now;
         static int pendingLevel = -1;
         static readonly List<(MonoBehaviour owner, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
@@ -85,12 +86,10 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour m in scripts.Where(m => m.started && m.Running))
                 Send(m, "Update");
-            var due = invokes.Where(i => i.at <= now + 1e-6).OrderBy(i => i.at).ToList();
-            while (due.Count > 0)
+            foreach (var i in invokes.Where(i => i.at <= now + 1e-6).OrderBy(i => i.at).ToList())
             {
-                invokes.Remove(due[0]);
-                Send(due[0].owner, due[0].method);
-                due = invokes.Where(i => i.at <= now + 1e-6).OrderBy(i => i.at).ToList();
+                invokes.Remove(i);
+                Send(i.owner, i.method);
             }
             foreach (var c in coroutines.Where(c => c.at <= now + 1e-6).ToList())
             {
