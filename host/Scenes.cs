@@ -92,9 +92,9 @@ public static class Scenes
             game.vehicles[i] = Vehicle("vehicle" + i);
         Make("MainCamera", null, true, "MainCamera").AddComponent<RCCCarCamera>();
         test intro = Make("introCamera").AddComponent<test>();
-        intro.startMarker = Make("startMarker", null, true).transform;
+        intro.startMarker = Make("startMarker").transform;
         intro.startMarker.position = new Vector3(0, 10, -40);
-        intro.endMarker = Make("endMarker", null, true).transform;
+        intro.endMarker = Make("endMarker").transform;
         intro.endMarker.position = new Vector3(0, 10, 10);
         intro.speed = 1500;
 

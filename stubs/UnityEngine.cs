@@ -76,9 +76,10 @@ namespace UnityEngine
             Time.deltaTime = Time.timeScale / 60f;
             now += Time.deltaTime;
             Time.time = (float)now;
-            foreach (Rigidbody body in objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic))
+            List<GameObject> active = objects.Where(o => o.activeInHierarchy).ToList();
+            foreach (Rigidbody body in active.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic))
                 body.transform.position += body.velocity * Time.deltaTime;
-            List<MonoBehaviour> scripts = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> scripts = active.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour m in scripts.Where(m => !m.started && m.Running))
             {
                 m.started = true;
