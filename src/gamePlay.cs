@@ -222,6 +222,7 @@ public class gamePlay : MonoBehaviour {
     }
     public void resume()
     {
+        CancelInvoke("pAds");
         Time.timeScale = 1;
         vehicles[mainmenu.currentCar].SetActive(true);
         if (PlayerPrefs.GetInt("sound", 0) == 0)

@@ -58,6 +58,7 @@ namespace UnityEngine
 
         internal static void LoadAfterFrame(int level) { pendingLevel = level; }
         internal static void Invoke(MonoBehaviour owner, string method, float delay) { invokes.Add((owner, method, now + delay)); }
+        internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && i.method == method); }
         internal static void StopCoroutinesOfHidden() { coroutines.RemoveAll(c => !c.owner.gameObject.activeInHierarchy); }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -272,6 +273,7 @@ namespace UnityEngine
         internal bool Running { get { return enabled && gameObject.activeInHierarchy; } }
         public static void print(object message) { Engine.Say(message?.ToString()); }
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
+        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
         public void StartCoroutine(string methodName) { Engine.Send(this, methodName); }
     }
 

@@ -189,6 +189,10 @@ public class GameplayTests : GameTest
         Play();
         Engine.Run(6);
         gamePlay.inst.Pausefunc();
+        gamePlay.inst.resume();
+        Engine.Run(0.6f);
+        Assert.True(Shown("vehicle1") && Time.timeScale == 1 && !Engine.log.Contains("ad: pause interstitial shown"));
+        gamePlay.inst.Pausefunc();
         Assert.True(Shown("PauseP") && !Shown("Car_controls") && AudioListener.pause);
         Engine.Run(0.6f);
         Assert.True(!Shown("vehicle1") && Time.timeScale == 0);
