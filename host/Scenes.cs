@@ -96,7 +96,7 @@ public static class Scenes
         intro.startMarker.position = new Vector3(0, 10, -40);
         intro.endMarker = Make("endMarker").transform;
         intro.endMarker.position = new Vector3(0, 10, 10);
-        intro.speed = 1500;
+        intro.speed = 25;
 
         game.levels = new GameObject[5];
         for (int i = 0; i < 5; i++)

@@ -13,9 +13,7 @@ public class test : MonoBehaviour {
 	}
 	void Update()
     {
-		// Elapsed time is multiplied by deltaTime, so progress along the path depends on frame
-		// rate.
-		float distCovered = (Time.time - startTime) * speed*Time.deltaTime;
+		float distCovered = (Time.time - startTime) * speed;
 		float fracJourney = distCovered / journeyLength;
         transform.LookAt(GameObject.FindGameObjectWithTag("car").transform);
         // Arriving within 1 unit starts the countdown. The object then disables itself, so this
